@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour
 		if (!isPause)
 		{
 			AudioManager.Unpause();
-			FlurryEvents.Instance.StringEvent("Tap Resume PW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Resume PW");
 			uiGame.Game();
 		}
 		else
@@ -217,7 +217,7 @@ public class GameManager : MonoBehaviour
 		{
 			isWin = true;
 
-			FlurryEvents.Instance.StringEvent("Win Level " + (orderManager.isFreeMode() ? "FreeMode" : (orderManager.curMission + 1).ToString()));
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Win Level " + (orderManager.isFreeMode() ? "FreeMode" : (orderManager.curMission + 1).ToString()));
 			// A win is stored under "mission" plus the one-based mission number.
 			PlayerPrefs.SetInt("mission" + (orderManager.curMission + 1), 1);
 
@@ -231,7 +231,7 @@ public class GameManager : MonoBehaviour
 			if (!orderManager.isFreeMode())
 				AudioManager.PlaySound("lose");
 
-			FlurryEvents.Instance.StringEvent("Lose Level " + (orderManager.isFreeMode() ? "FreeMode" : (orderManager.curMission + 1).ToString()));
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Lose Level " + (orderManager.isFreeMode() ? "FreeMode" : (orderManager.curMission + 1).ToString()));
 		}
 
 		// save highest stars count for this mission
@@ -264,19 +264,19 @@ public class GameManager : MonoBehaviour
 
 		if (isPause)
 		{
-			FlurryEvents.Instance.StringEvent("Tap Replay PW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Replay PW");
 		}
 		
 		if (isWin)
 		{
-			FlurryEvents.Instance.StringEvent("Tap Replay WW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Replay WW");
 		}
 		else if (isLose)
 		{
-			FlurryEvents.Instance.StringEvent("Tap Replay LW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Replay LW");
 		}
 
-		FlurryEvents.Instance.StringEvent("Replay Level " + (orderManager.isFreeMode() ? "Freemode" : (orderManager.curMission + 1).ToString()));
+		FlurryAnalyticsBootstrap.Instance.pSetEventStr("Replay Level " + (orderManager.isFreeMode() ? "Freemode" : (orderManager.curMission + 1).ToString()));
 		LoadingManager.Instance.LoadSceneAsync("Game");
 	}
 
@@ -304,15 +304,15 @@ public class GameManager : MonoBehaviour
 
 		if (isWin)
 		{
-			FlurryEvents.Instance.StringEvent("Tap Main Menu WW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Main Menu WW");
 		}
 		else if (isLose)
 		{
-			FlurryEvents.Instance.StringEvent("Tap Main Menu LW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Main Menu LW");
 		}
 		else
 		{
-			FlurryEvents.Instance.StringEvent("Tap Main Menu PW");
+			FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Main Menu PW");
 		}
 
 

@@ -55,7 +55,7 @@ public class MenuManager : MonoBehaviour, UI_States
 	// Button PlayGame event
 	public void OpenShop()
 	{
-		FlurryEvents.Instance.StringEvent("Tap Play Game MM");
+		FlurryAnalyticsBootstrap.Instance.pSetEventStr("Tap Play Game MM");
 		
 		SetState(State.shop);	
 	}

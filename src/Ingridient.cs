@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Ingridient : MonoBehaviour
+{
+	public string _name;
+}
