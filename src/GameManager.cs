@@ -208,9 +208,9 @@ public class GameManager : MonoBehaviour
 		}
 
 		//calc how many stars is enough
-		float winPercent = ((float) orderManager.completedOrders / ((float) orderManager.completedOrders + (float) orderManager.failedOrders));
+		float winPercent = orderManager.completedOrders > 0 ? ((float) orderManager.completedOrders / ((float) orderManager.completedOrders + (float) orderManager.failedOrders)) : 0f;
 
-		// E.g. 6 completed and 2 failed orders give 0.75, which is 75 %, so 2 stars.
+		// E.g. 6 completed and 2 failed orders give 0.75, which is 75 %, so 2 stars; no completed order gives 0.
 		int starsAmmount = CalcStars(winPercent * 100);
 
 		if (starsAmmount > 0)

@@ -83,7 +83,7 @@ public class GameFlowTests
 	public void StarsFollowTheShareOfCompletedOrdersAndTheBestIsKept()
 	{
 		Play.Load("Game");
-		int[,] cases = { { 24, 76, 0 }, { 1, 3, 1 }, { 49, 51, 1 }, { 1, 1, 2 }, { 79, 21, 2 }, { 4, 1, 3 } };
+		int[,] cases = { { 0, 0, 0 }, { 24, 76, 0 }, { 1, 3, 1 }, { 49, 51, 1 }, { 1, 1, 2 }, { 79, 21, 2 }, { 4, 1, 3 } };
 		for (int i = 0; i < cases.GetLength(0); i++)
 		{
 			End(cases[i, 0], cases[i, 1], 10);
