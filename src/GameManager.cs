@@ -117,8 +117,7 @@ public class GameManager : MonoBehaviour
 	{
 		for (int i = 0; i < moneyTexts.Length; i++)
 		{
-			var text = moneyTexts[i];
-			text.text = money.ToString();
+			moneyTexts[i].text = money.ToString();
 		}
 	}
 
@@ -208,7 +207,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		//calc how many stars is enough
-		float winPercent = orderManager.completedOrders > 0 ? ((float) orderManager.completedOrders / ((float) orderManager.completedOrders + (float) orderManager.failedOrders)) : 0f;
+		float winPercent = orderManager.completedOrders > 0 ? (float) orderManager.completedOrders / (orderManager.completedOrders + orderManager.failedOrders) : 0f;
 
 		// E.g. 6 completed and 2 failed orders give 0.75, which is 75 %, so 2 stars; no completed order gives 0.
 		int starsAmmount = CalcStars(winPercent * 100);
