@@ -48,9 +48,9 @@ public class Storage : MonoBehaviour, IUsable
 	{
 		if (item == null)
 		{
-			GameObject ifObj = Instantiate(ItemsDB.Instance.GetIngridientItem(ingridientName));
-			PlayerController.Instance.GiveItemToHands(ifObj.GetComponent<Ingridient>());
-			return ifObj.GetComponent<Ingridient>();
+			GameObject ingridientObj = Instantiate(ItemsDB.Instance.GetIngridientItem(ingridientName));
+			PlayerController.Instance.GiveItemToHands(ingridientObj.GetComponent<Ingridient>());
+			return ingridientObj.GetComponent<Ingridient>();
 		}
 		else
 		{
