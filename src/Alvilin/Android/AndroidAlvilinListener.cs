@@ -7,7 +7,7 @@ namespace Alvilin.Android
 		private const string INITIALIZATION_LISTENER_PATH =
 			"com.tutelatechnologies.unitywrapper.InitializationListener";
 
-		//Reference to the managed object.  for callbacks.
+		//Reference to the managed object, for callbacks.
 		private BaseAlvilinSDK sdk;
 
 		/// <summary>
